@@ -1,0 +1,78 @@
+using Microsoft.Office.Interop.Excel;
+using System;
+using System.Collections.Generic;
+
+namespace FormatExcel
+{
+    public class ReadExcel
+    {
+
+        /// <summary>
+        /// Reads rows 2 through maxCol of columns A and B, so maxCol is really the last row number;
+        /// row 1 is treated as a header.
+        /// </summary>
+        public static Tuple<bool,string[,]> Read(string fileName, int maxCol, string sheetName)
+        {
+            var rt = new Microsoft.Office.Interop.Excel.Application();
+
+            var book = rt.Workbooks.Open(fileName);
+
+            Worksheet sheet = book.Worksheets[sheetName];
+
+            var range = (Range)sheet.Range[sheet.Cells[2, 1], sheet.Cells[maxCol, 2]];
+
+            // Sized maxCol rows although the range holds maxCol-1, so the last row stays null and
+            // is later skipped.
+            string[,] sam = new string[maxCol, 2];
+
+            // Value2 returns a 1-based array, hence the index shift below; empty cells come back
+            // null.
+            object[,] range1 = range.Value2;
+
+
+            for (int i = 1; i <= range1.GetLength(0); i++)
+            {
+                for (int j = 1; j <= range1.GetLength(1); j++)
+                {
+                    sam[i-1, j - 1] = range1[i, j]?.ToString();
+                }
+            }
+
+            book.Close(false);
+
+            rt.Quit();
+
+            return new Tuple<bool, string[,]>(true, sam);
+        }
+    }
+
+    public class GenerateExcel
+    {
+        public static Dictionary<string,List<string>>  Generate(string[,] sam)
+        {
+            var dictRes = new Dictionary<string, List<string>>();
+
+            var rl = sam.GetLength(0);
+            
+            for (var i = 0; i < rl; i++)
+            {
+                // Rows with no customer are dropped; a null shipping point under a named customer
+                // is still kept.
+                if (sam[i, 0] == null)
+                {
+                    continue;
+                }
+
+                if (!dictRes.ContainsKey(sam[i, 0]))
+                {
+                    dictRes.Add(sam[i, 0], new List<string>());
+                }
+
+                dictRes[sam[i, 0]].Add(sam[i, 1]);
+                
+            }
+
+            return dictRes;
+        }
+    }
+}
