@@ -13,9 +13,9 @@ namespace FormatExcel
         /// </summary>
         public static Tuple<bool,string[,]> Read(string fileName, int maxCol, string sheetName)
         {
-            var rt = new Microsoft.Office.Interop.Excel.Application();
+            var excelApp = new Microsoft.Office.Interop.Excel.Application();
 
-            var book = rt.Workbooks.Open(fileName);
+            var book = excelApp.Workbooks.Open(fileName);
 
             Worksheet sheet = book.Worksheets[sheetName];
 
@@ -27,20 +27,20 @@ namespace FormatExcel
 
             // Value2 returns a 1-based array, hence the index shift below; empty cells come back
             // null.
-            object[,] range1 = range.Value2;
+            object[,] values = range.Value2;
 
 
-            for (int i = 1; i <= range1.GetLength(0); i++)
+            for (int i = 1; i <= values.GetLength(0); i++)
             {
-                for (int j = 1; j <= range1.GetLength(1); j++)
+                for (int j = 1; j <= values.GetLength(1); j++)
                 {
-                    sam[i-1, j - 1] = range1[i, j]?.ToString();
+                    sam[i-1, j - 1] = values[i, j]?.ToString();
                 }
             }
 
             book.Close(false);
 
-            rt.Quit();
+            excelApp.Quit();
 
             return new Tuple<bool, string[,]>(true, sam);
         }

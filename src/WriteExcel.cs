@@ -34,11 +34,11 @@ namespace FormatExcel
                 
                 var sb = new StringBuilder();
 
-                foreach (var item1 in item.Value)
+                foreach (var point in item.Value)
                 {
                     // A comma follows every item, so each joined cell ends with a trailing comma,
                     // e.g. "A,B,".
-                    sb.Append(item1);
+                    sb.Append(point);
                     sb.Append(",");
                 }
 
