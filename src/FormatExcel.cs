@@ -8,10 +8,10 @@ namespace FormatExcel
     {
 
         /// <summary>
-        /// Reads rows 2 through maxCol of columns A and B, so maxCol is really the last row number;
+        /// Reads rows 2 through lastRow of columns A and B;
         /// row 1 is treated as a header.
         /// </summary>
-        public static Tuple<bool,string[,]> Read(string fileName, int maxCol, string sheetName)
+        public static Tuple<bool,string[,]> Read(string fileName, int lastRow, string sheetName)
         {
             var excelApp = new Microsoft.Office.Interop.Excel.Application();
 
@@ -19,11 +19,11 @@ namespace FormatExcel
 
             Worksheet sheet = book.Worksheets[sheetName];
 
-            var range = (Range)sheet.Range[sheet.Cells[2, 1], sheet.Cells[maxCol, 2]];
+            var range = (Range)sheet.Range[sheet.Cells[2, 1], sheet.Cells[lastRow, 2]];
 
-            // Sized maxCol rows although the range holds maxCol-1, so the last row stays null and
+            // Sized lastRow rows although the range holds lastRow-1, so the last row stays null and
             // is later skipped.
-            string[,] sam = new string[maxCol, 2];
+            string[,] rows = new string[lastRow, 2];
 
             // Value2 returns a 1-based array, hence the index shift below; empty cells come back
             // null.
@@ -34,7 +34,7 @@ namespace FormatExcel
             {
                 for (int j = 1; j <= values.GetLength(1); j++)
                 {
-                    sam[i-1, j - 1] = values[i, j]?.ToString();
+                    rows[i-1, j - 1] = values[i, j]?.ToString();
                 }
             }
 
@@ -42,33 +42,33 @@ namespace FormatExcel
 
             excelApp.Quit();
 
-            return new Tuple<bool, string[,]>(true, sam);
+            return new Tuple<bool, string[,]>(true, rows);
         }
     }
 
     public class GenerateExcel
     {
-        public static Dictionary<string,List<string>>  Generate(string[,] sam)
+        public static Dictionary<string,List<string>>  Generate(string[,] rows)
         {
             var dictRes = new Dictionary<string, List<string>>();
 
-            var rl = sam.GetLength(0);
+            var rl = rows.GetLength(0);
             
             for (var i = 0; i < rl; i++)
             {
                 // Rows with no customer are dropped; a null shipping point under a named customer
                 // is still kept.
-                if (sam[i, 0] == null)
+                if (rows[i, 0] == null)
                 {
                     continue;
                 }
 
-                if (!dictRes.ContainsKey(sam[i, 0]))
+                if (!dictRes.ContainsKey(rows[i, 0]))
                 {
-                    dictRes.Add(sam[i, 0], new List<string>());
+                    dictRes.Add(rows[i, 0], new List<string>());
                 }
 
-                dictRes[sam[i, 0]].Add(sam[i, 1]);
+                dictRes[rows[i, 0]].Add(rows[i, 1]);
                 
             }
 
