@@ -19,7 +19,7 @@ namespace FormatExcel
 
             Worksheet sheet = book.Worksheets[sheetName];
 
-            var range = (Range)sheet.Range[sheet.Cells[2, 1], sheet.Cells[lastRow, 2]];
+            var range = sheet.Range[sheet.Cells[2, 1], sheet.Cells[lastRow, 2]];
 
             // Sized lastRow rows although the range holds lastRow-1, so the last row stays null and
             // is later skipped.
@@ -52,9 +52,7 @@ namespace FormatExcel
         {
             var dictRes = new Dictionary<string, List<string>>();
 
-            var rl = rows.GetLength(0);
-            
-            for (var i = 0; i < rl; i++)
+            for (var i = 0; i < rows.GetLength(0); i++)
             {
                 // Rows with no customer are dropped; a null shipping point under a named customer
                 // is still kept.
